@@ -114,7 +114,7 @@ public static class Scenes
         laser.lazer = Sprite("Laser", 1.5f, -3, "lase", peashooter);
         Box(laser.lazer, 1, 1, true).gameObject.SetActive(false);
         laser.lazerBeam = Sprite("LaserBeam", 12.5f, -3, "lase", peashooter);
-        Box(laser.lazerBeam, 24, 2, true).gameObject.SetActive(false);
+        Box(laser.lazerBeam, 24, 5, true).gameObject.SetActive(false);
         laser.laserBar = Sprite("LaserBar", -9, 5).transform;
         laser.Health = Text("Health", "");
         laser.hp = 10;
@@ -125,9 +125,9 @@ public static class Scenes
         shooting.player = player.transform;
         shooting.shootPoint = shootPoint.transform;
 
-        var aj = Sprite("AJ", 7, -1.5f, "Enemy");
+        var aj = Sprite("AJ", 8, 0.5f, "Enemy");
         Box(aj, 2, 3, true);
-        var gun = Make("AJGun", 6, -1.5f, parent: aj);
+        var gun = Make("AJGun", 7, 0.5f, parent: aj);
         var projectile = Sprite("Projectile", 0, 0, "projectile");
         Box(projectile, 0.5f, 0.5f, true);
         projectile.AddComponent<Projectile>().speed = 6;
