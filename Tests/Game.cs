@@ -30,11 +30,11 @@ public abstract class Game
         foreach (var line in lines) Assert.True(Host.Play(line), line);
     }
 
-    /// <summary>An enemy touching the given object.</summary>
-    protected static void Foe(string at)
+    /// <summary>An enemy touching the given object, dx to its side.</summary>
+    protected static void Foe(string at, float dx = 0)
     {
         var foe = new GameObject("Foe") { tag = "Enemy" };
         foe.AddComponent<Collider2D>().isTrigger = true;
-        foe.transform.position = Find(at).transform.position;
+        foe.transform.position = Find(at).transform.position + new Vector3(dx, 0, 0);
     }
 }
