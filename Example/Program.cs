@@ -109,7 +109,7 @@ public static class Program
         string line;
         while (!Host.Quit && (line = Console.ReadLine()) != null)
             Console.WriteLine(Host.Play(line) ? Host.Show()
-                : $"cannot read \"{line}\": type click NAME, or SECONDS followed by inputs to hold (Fire1, Fire2, Cancel, Horizontal=-1|0|1, mouse=X,Y)");
+                : $"cannot play \"{line}\" here: type click NAME (a menu button), or SECONDS followed by inputs to hold (Fire1, Fire2, Cancel, Horizontal=-1|0|1, mouse=X,Y)");
         if (Host.Quit) Console.WriteLine("the game quit");
         return 0;
     }

@@ -171,7 +171,7 @@ public static class Scenes
         thrown.speed = 4;
         thrown.hitbox = present.AddComponent<Animator>();
         thrown.present = Sprite("Box", 0, 0, parent: present);
-        thrown.explode2 = Sprite("Explosion", 0, 0, parent: present);
+        thrown.explode2 = Sprite("Explosion", 0, 0, "projectile", present);
         Box(thrown.explode2, 3, 3, true).gameObject.SetActive(false);
         Engine.Prefab(present);
         copies.First = present;
