@@ -38,8 +38,8 @@ public class MenuTests : Game
     public void CanvasesScaleToTheDisplayOnlyUnder101()
     {
         Host.Start(1280, 720);
-        Assert.Equal(0.444, Get<Canvas>("All").scaleFactor, 3);
-        Assert.Equal(0.444, Get<Canvas>("Optional").scaleFactor, 3);
+        Assert.Equal(0.667, Get<Canvas>("All").scaleFactor, 3);
+        Assert.Equal(0.667, Get<Canvas>("Optional").scaleFactor, 3);
         Display.main.systemWidth = 1920;
         Display.main.systemHeight = 1080;
         Play("0.02");

@@ -49,7 +49,7 @@ void Start()
         {
             song2 = true;
 
-            if (GameObject.Find("Big-Present-Top"))
+            if (GameObject.Find("Big-Present-Top") && Background2)
             {
                 Background2.transform.Translate(0, 0.1f, 0);
                 // Destroy with a delay is called every step while the condition holds; the object
@@ -57,7 +57,7 @@ void Start()
                 Destroy(Background2, 3);
             }
 
-            if (GameObject.Find("Pinkie1") && !GameObject.Find("Big-Present-Top"))
+            if (GameObject.Find("Pinkie1") && !GameObject.Find("Big-Present-Top") && Boss2Transition)
             {
                 Boss2Transition.transform.Translate(0, 0.1f, 0);
                 Destroy(Boss2Transition, 3);

@@ -12,10 +12,10 @@ public class Resolution : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Compares screen pixel count to 1920 by 1080; a 1280 by 720 screen gives 0.444.
+        // Compares screen pixel count to 1920 by 1080; its square root is the linear scale, 0.667 for 1280 by 720.
         resNative = Display.main.systemWidth * Display.main.systemHeight;
         resNormal = 1920 * 1080;
-        ScaleF = resNative / resNormal;
+        ScaleF = Mathf.Sqrt(resNative / resNormal);
         // Only shrinks; larger screens keep the last factor set.
         if(ScaleF < 1.01f)
         {

@@ -70,6 +70,8 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180 / Math.PI);
 
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+
+        public static float Sqrt(float f) => (float)Math.Sqrt(f);
     }
 
     public static class Random
