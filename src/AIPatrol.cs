@@ -12,7 +12,7 @@ public class AIPatrol : MonoBehaviour
     public GameObject self;
     public GameObject Sensor;
     private string side = "right";
-    private bool trigered;
+    private bool triggered;
     private Vector3 X1;
     private Vector3 X2;
 
@@ -35,7 +35,7 @@ public class AIPatrol : MonoBehaviour
 
         
 
-        if (trigered == true)
+        if (triggered == true)
         {
             self.transform.position = Vector3.MoveTowards(self.transform.position, player.transform.position, speed * Time.deltaTime);
 
@@ -116,7 +116,7 @@ public class AIPatrol : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            trigered = true;
+            triggered = true;
             self.GetComponent<Renderer>().material.color = Color.red;
             speed = 4;
             Destroy(Sensor);

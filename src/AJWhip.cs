@@ -3,7 +3,7 @@ using UnityEngine;
 public class AJWhip : MonoBehaviour
 {
     private GameObject player;
-    private bool ratate = true;
+    private bool growing = true;
     private float Timer = 2;
 
     // Start is called before the first frame update
@@ -23,14 +23,14 @@ public class AJWhip : MonoBehaviour
 
         // Grows by 0.015 per physics step until y scale passes 1, waits 2 seconds, then shrinks at
         // the same rate and is destroyed once below 0.
-        if(ratate == true)
+        if(growing == true)
         {
             whipScale.y += 0.015f;
             transform.localScale = whipScale;
 
             if (whipScale.y > 1)
             {
-                ratate = false;
+                growing = false;
             }
         }
 

@@ -14,7 +14,7 @@ public class Luna : MonoBehaviour
     private int Attack;
     private int AttackPosition;
     private string side;
-    bool atacking = false;
+    bool attacking = false;
     public TMP_Text Health;
     public int hp;
     private GameObject spawnPoint;
@@ -73,17 +73,17 @@ public class Luna : MonoBehaviour
                     break;
             }
 
-            atacking = true;
+            attacking = true;
         }
 
-        if (atacking)
+        if (attacking)
         {
             BossAttack -= Time.deltaTime;
 
             if (BossAttack < 0)
             {
                 BossAttack = 8;
-                atacking = false;
+                attacking = false;
                 Loona.SetBool("attack", false);
                 ExplosionPrepare.SetActive(false);
             }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PresentProjectile : MonoBehaviour
 {
-    private Vector3 positon;
+    private Vector3 target;
     private GameObject player;
     public float speed;
     public Animator hitbox;
@@ -15,7 +15,7 @@ public class PresentProjectile : MonoBehaviour
     {
         player = GameObject.Find("SnowfallFrost");
         // Aims at where the player was at spawn, not where the player moves afterwards.
-        positon = player.transform.position;
+        target = player.transform.position;
     }
 
 
@@ -33,6 +33,6 @@ public class PresentProjectile : MonoBehaviour
             Destroy(this.gameObject, 0.3f);
         }
 
-        transform.position = Vector3.MoveTowards(transform.position, positon, speed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Projectile : MonoBehaviour
 {
-    private Vector3 positon;
+    private Vector3 target;
     private GameObject player;
     public float speed;
     private int X;
@@ -13,25 +13,25 @@ public class Projectile : MonoBehaviour
     void Start()
     {
         player = GameObject.Find("SnowfallFrost");
-        positon = player.transform.position;
+        target = player.transform.position;
 
         // If the player is more than 3 units to the left at launch, the target is shifted a
         // further 10 to 19 left and 2 to 4 down, so the shot overshoots past the player.
-        diff = positon.x - transform.position.x;
+        diff = target.x - transform.position.x;
 
         if (diff < -3)
         {
             X = Random.Range(10, 20);
-            positon.x -= X;
+            target.x -= X;
             Y = Random.Range(2, 5);
-            positon.y -= Y;
+            target.y -= Y;
         }
     }
 
 
     void FixedUpdate()
     {
-        transform.position = Vector3.MoveTowards(transform.position, positon, speed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
     }
 
     private void OnTriggerEnter2D(Collider2D collision)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RibbonProjectile : MonoBehaviour
 {
-    private Vector3 positon;
+    private Vector3 target;
     private GameObject player;
     public float speed;
 
@@ -10,12 +10,12 @@ public class RibbonProjectile : MonoBehaviour
     void Start()
     {
         player = GameObject.Find("SnowfallFrost");
-        positon = player.transform.position;
+        target = player.transform.position;
     }
 
     void FixedUpdate()
     {
-        transform.position = Vector3.MoveTowards(transform.position, positon, speed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
 
         // Destroy is called every step with a 2 second delay; the first call made on the first
         // step removes it.

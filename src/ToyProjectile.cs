@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ToyProjectile : MonoBehaviour
 {
-    private Vector3 positon;
+    private Vector3 target;
     private GameObject player;
     public float speed;
     private float Timer;
@@ -12,7 +12,7 @@ public class ToyProjectile : MonoBehaviour
     void Start()
     {
         player = GameObject.Find("SnowfallFrost");
-        positon = player.transform.position;
+        target = player.transform.position;
 
         // Int Random.Range, so it homes for 6 to 14 whole seconds before flying upward.
         Timer = Random.Range(6, 15);
@@ -30,7 +30,7 @@ public class ToyProjectile : MonoBehaviour
 
         if (!attack)
         {
-            transform.position = Vector3.MoveTowards(transform.position, positon, speed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
         }
 
         else
