@@ -13,25 +13,25 @@ public class AIPatrol : MonoBehaviour
     public GameObject Sensor;
     private string side = "right";
     private bool triggered;
-    private Vector3 X1;
-    private Vector3 X2;
+    private Vector3 LeftEnd;
+    private Vector3 RightEnd;
 
     void Start()
     {
         // Both bounds copy the start position so only x differs; the patrol stays on the starting
         // height.
-        X1 = self.transform.position;
-        X2 = self.transform.position;
+        LeftEnd = self.transform.position;
+        RightEnd = self.transform.position;
 
-        X1.x -= 6;
-        X2.x += 6;
+        LeftEnd.x -= 6;
+        RightEnd.x += 6;
 
     }
 
 
     void FixedUpdate()
     {
-        Vector3 rotation = self.transform.localScale;
+        Vector3 scale = self.transform.localScale;
 
         
 
@@ -44,10 +44,10 @@ public class AIPatrol : MonoBehaviour
                 case "right":
                     // Facing is read from localScale.x with an exact compare, so it only flips
                     // when the scale is exactly 1.5 or -1.5; any other prefab scale never turns.
-                    if (rotation.x == -1.5f)
+                    if (scale.x == -1.5f)
                     {
-                        rotation.x *= -1;
-                        self.transform.localScale = rotation;
+                        scale.x *= -1;
+                        self.transform.localScale = scale;
                     }
 
                     // In chase mode the side flips once the enemy passes the player's x, which
@@ -59,10 +59,10 @@ public class AIPatrol : MonoBehaviour
                     break;
 
                 case "left":
-                    if (rotation.x == 1.5f)
+                    if (scale.x == 1.5f)
                     {
-                        rotation.x *= -1;
-                        self.transform.localScale = rotation;
+                        scale.x *= -1;
+                        self.transform.localScale = scale;
                     }
                    
                     if (self.transform.position.x <= player.transform.position.x)
@@ -78,28 +78,28 @@ public class AIPatrol : MonoBehaviour
             switch (side)
             {
                 case "right":
-                    self.transform.position = Vector3.MoveTowards(self.transform.position, X2, speed * Time.deltaTime);
-                    if (rotation.x == -1.5f)
+                    self.transform.position = Vector3.MoveTowards(self.transform.position, RightEnd, speed * Time.deltaTime);
+                    if (scale.x == -1.5f)
                     {
-                        rotation.x *= -1;
-                        self.transform.localScale = rotation;
+                        scale.x *= -1;
+                        self.transform.localScale = scale;
                     }
 
-                    if (self.transform.position.x >= X2.x)
+                    if (self.transform.position.x >= RightEnd.x)
                     {
                         side = "left";
                     }
                     break;
 
                 case "left":
-                    self.transform.position = Vector3.MoveTowards(self.transform.position, X1, speed * Time.deltaTime);
-                    if (rotation.x == 1.5f)
+                    self.transform.position = Vector3.MoveTowards(self.transform.position, LeftEnd, speed * Time.deltaTime);
+                    if (scale.x == 1.5f)
                     {
-                        rotation.x *= -1;                       
-                        self.transform.localScale = rotation;
+                        scale.x *= -1;                       
+                        self.transform.localScale = scale;
                     }
                     
-                    if (self.transform.position.x <= X1.x)
+                    if (self.transform.position.x <= LeftEnd.x)
                     {
                         side = "right";
                     }

@@ -7,7 +7,7 @@ public class AJ : MonoBehaviour
     /// First shot after 3 seconds (from 4 down to below 1), then one every 2 seconds because the
     /// reset is to 3.
     /// </summary>
-    float Timer1 = 4;
+    float FireTimer = 4;
     public TMP_Text Health;
     public int hp;
     public GameObject bullet;
@@ -20,11 +20,11 @@ public class AJ : MonoBehaviour
 
     void FixedUpdate()
     {
-        Timer1 -= Time.deltaTime;
+        FireTimer -= Time.deltaTime;
 
-        if (Timer1 < 1)
+        if (FireTimer < 1)
         {
-            Timer1 = 3;   
+            FireTimer = 3;   
             Instantiate(bullet, spawnPoint.transform.position, spawnPoint.transform.rotation);
         }
     }

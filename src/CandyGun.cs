@@ -4,8 +4,8 @@ public class CandyGun : MonoBehaviour
 {
     public GameObject bullet;
     public GameObject spawnPoint;
-    private float Timer1 = 2;
-    private float Timer2 = 6;
+    private float FireTimer = 2;
+    private float LifeTimer = 6;
     private GameObject player;
 
     void Start()
@@ -18,12 +18,12 @@ public class CandyGun : MonoBehaviour
         // the player.
         player = GameObject.Find("SnowfallFrost");
 
-        Timer1 -= Time.deltaTime;
+        FireTimer -= Time.deltaTime;
 
         // Fires every second: the timer starts at 2 and resets to 2 when it drops below 1.
-        if (Timer1 < 1)
+        if (FireTimer < 1)
         {
-            Timer1 = 2;
+            FireTimer = 2;
             Instantiate(bullet, spawnPoint.transform.position, spawnPoint.transform.rotation);
         }
 
@@ -32,9 +32,9 @@ public class CandyGun : MonoBehaviour
         transform.rotation = Quaternion.Euler(0, 0, angle);
 
         // Lives 5 seconds (6 down to below 1).
-        Timer2 -= Time.deltaTime;
+        LifeTimer -= Time.deltaTime;
 
-        if(Timer2 < 1)
+        if(LifeTimer < 1)
         {
             Destroy(this.gameObject);
         }

@@ -14,7 +14,7 @@ public class Laser : MonoBehaviour
     public TMP_Text Health;
     public int hp;
     private bool fire = true, hit, victory1 = false, victory2 = false, victory3 = false;
-    private float Timer1 = 4f;
+    private float ImmuneTimer = 4f;
 
     void Start()
     {
@@ -58,10 +58,10 @@ public class Laser : MonoBehaviour
         {
             // Timer counts down from 4 and resets below 1, so the immune window lasts about 3
             // seconds.
-            Timer1 -= Time.deltaTime;
-            if (Timer1 < 1)
+            ImmuneTimer -= Time.deltaTime;
+            if (ImmuneTimer < 1)
             {
-                Timer1 = 4f;
+                ImmuneTimer = 4f;
                 hit = false;
                 GetComponent<Renderer>().material.color = Color.white;
             }
