@@ -7,10 +7,10 @@ using TMPro;
 /// </summary>
 public class Luna : MonoBehaviour
 {
-    private float BossPosition = 10;
-    private float BossAttack = 8;
-    private float BossRange = 1;
-    private int Number;
+    private float SideTimer = 10;
+    private float AttackTimer = 8;
+    private float ShotTimer = 1;
+    private int SidePick;
     private int Attack;
     private int AttackPosition;
     private string side;
@@ -41,17 +41,17 @@ public class Luna : MonoBehaviour
             Snow.SetActive(true);
         }
 
-        BossPosition -= Time.deltaTime;
+        SideTimer -= Time.deltaTime;
 
-        if(BossPosition < 0)
+        if(SideTimer < 0)
         {
-            BossPosition = 10;
-            // Random.Range with ints excludes the upper bound, so Number and Attack are each 0 or
+            SideTimer = 10;
+            // Random.Range with ints excludes the upper bound, so SidePick and Attack are each 0 or
             // 1.
-            Number = Random.Range(0, 2);
+            SidePick = Random.Range(0, 2);
             Attack = Random.Range(0, 2);
 
-            switch (Number)
+            switch (SidePick)
             {
                 case 0:
                     side = "left";
@@ -78,21 +78,21 @@ public class Luna : MonoBehaviour
 
         if (attacking)
         {
-            BossAttack -= Time.deltaTime;
+            AttackTimer -= Time.deltaTime;
 
-            if (BossAttack < 0)
+            if (AttackTimer < 0)
             {
-                BossAttack = 8;
+                AttackTimer = 8;
                 attacking = false;
                 Loona.SetBool("attack", false);
                 ExplosionPrepare.SetActive(false);
             }
 
-            BossRange -= Time.deltaTime;
+            ShotTimer -= Time.deltaTime;
 
-            if(BossRange < 0)
+            if(ShotTimer < 0)
             {
-                BossRange = 1;
+                ShotTimer = 1;
 
                 switch (side)
                 {

@@ -10,7 +10,7 @@ public class Pinkie : MonoBehaviour
     float TimerBossAppear = 5;
     float ChangePosition = 10;
     string Move = "forward";
-    private int Number;
+    private int Copy;
     public GameObject Pinkie2;
     public GameObject Pinkie3;
     public GameObject Pinkie4;
@@ -23,7 +23,7 @@ public class Pinkie : MonoBehaviour
     public GameObject Second;
     public GameObject Third;
     GameObject PresentSpawn;
-    bool data;
+    bool avatarsSwitched;
 
     void Start()
     {
@@ -31,11 +31,11 @@ public class Pinkie : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (!GameObject.Find("AJ") && !data)
+        if (!GameObject.Find("AJ") && !avatarsSwitched)
         {
             AjAvatar.SetActive(false);
             PinkieAvatar.SetActive(true);
-            data = true;
+            avatarsSwitched = true;
         }
 
         if (!GameObject.Find("Pinkie1"))
@@ -44,12 +44,12 @@ public class Pinkie : MonoBehaviour
             {
                 // A new copy is only chosen while all three are inactive, which happens after the
                 // 10 second reset below.
-                Number = Random.Range(2, 5);
+                Copy = Random.Range(2, 5);
             }
 
             ChangePosition -= Time.deltaTime;
 
-            switch (Number)
+            switch (Copy)
             {
                 case 2:
                     Pinkie2.SetActive(true);
@@ -228,24 +228,24 @@ public class Pinkie : MonoBehaviour
     }
 
     /// <summary>
-    /// Random1zer is 1, 2 or 3 and picks which present prefab to throw; other values spawn nothing.
+    /// prefab is 1, 2 or 3 and picks First, Second or Third to throw; other values spawn nothing.
     /// </summary>
-    public void Present(int raz, float Random1zer)
+    public void Present(int point, float prefab)
     {
-        switch (Random1zer)
+        switch (prefab)
         {
             case 1:
-                PresentSpawn = GameObject.Find("ProjectilePoint(" + raz.ToString() + ")");
+                PresentSpawn = GameObject.Find("ProjectilePoint(" + point.ToString() + ")");
                 Instantiate(First, PresentSpawn.transform.position, PresentSpawn.transform.rotation);
                 break;
 
             case 2:
-                PresentSpawn = GameObject.Find("ProjectilePoint(" + raz.ToString() + ")");
+                PresentSpawn = GameObject.Find("ProjectilePoint(" + point.ToString() + ")");
                 Instantiate(Second, PresentSpawn.transform.position, PresentSpawn.transform.rotation);
                 break;
 
             case 3:
-                PresentSpawn = GameObject.Find("ProjectilePoint(" + raz.ToString() + ")");
+                PresentSpawn = GameObject.Find("ProjectilePoint(" + point.ToString() + ")");
                 Instantiate(Third, PresentSpawn.transform.position, PresentSpawn.transform.rotation);
                 break;
         }
