@@ -26,15 +26,15 @@ public class BossTransactions : MonoBehaviour
     public GameObject Speaker;
 
     /// <summary>
-    /// song1/song4/song6 start true and are cleared after their action, so each music change runs
-    /// only once even though its condition stays true.
+    /// playMusic2, stopMusic and playMusic3 start true and are cleared after their action, so each
+    /// music change runs only once even though its condition stays true.
     /// </summary>
-    private bool song1 = true;
-    private bool song2 = false;
-    private bool song3 = false;
-    private bool song4 = true;
-    private bool song5 = false;
-    private bool song6 = true;
+    private bool playMusic2 = true;
+    private bool stage2 = false;
+    private bool stage3 = false;
+    private bool stopMusic = true;
+    private bool lunaShown = false;
+    private bool playMusic3 = true;
 
 void Start()
     {
@@ -47,7 +47,7 @@ void Start()
     {
         if (!GameObject.Find(Boss1) && GameObject.Find(Boss2))
         {
-            song2 = true;
+            stage2 = true;
 
             if (GameObject.Find("Big-Present-Top") && Background2)
             {
@@ -64,16 +64,16 @@ void Start()
             }
         }
 
-        if (song1 && song2)
+        if (playMusic2 && stage2)
         {
             Speaker.GetComponent<AudioSource>().clip = Music2;
             Speaker.GetComponent<AudioSource>().Play();
-            song1 = false;
+            playMusic2 = false;
         }
 
         if (!GameObject.Find(Boss2) && GameObject.Find(Boss3))
         {
-            song3 = true;
+            stage3 = true;
             PA.SetActive(false);
             SnowBackground.SetActive(true);
 
@@ -94,7 +94,7 @@ void Start()
             if (SnowBackground.transform.position.x < -34)
             {
                 LunaBody.SetActive(true);
-                song5 = true;
+                lunaShown = true;
             }
 
             if (SnowBackground.transform.position.x < -53)
@@ -104,18 +104,18 @@ void Start()
             }
         }
 
-        if (song4 && song3)
+        if (stopMusic && stage3)
         {
             Speaker.GetComponent<AudioSource>().Stop();
-            song4 = false;
+            stopMusic = false;
         }
 
-        if( song5 && song6)
+        if( lunaShown && playMusic3)
         {
             Speaker.GetComponent<AudioSource>().clip = Music3;
             
             Speaker.GetComponent<AudioSource>().Play();
-            song6 = false;
+            playMusic3 = false;
         }
 
         // When all three bosses are gone the snow scrolls back right until x reaches -15, then the
