@@ -77,13 +77,9 @@ public class CameraScript : MonoBehaviour
     /// </summary>
     private void OnTriggerExit2D(Collider2D collision)
     {
-        Vector3 playerScale = Player.transform.localScale;
-
         if (collision.tag == "Player")
         {
-            float playerScaleX = Player.transform.localScale.x;
-
-            switch (playerScaleX)
+            switch (Player.transform.localScale.x)
             {
                 case -1:
                     Camera1.SetActive(true);

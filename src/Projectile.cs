@@ -5,8 +5,6 @@ public class Projectile : MonoBehaviour
     private Vector3 target;
     private GameObject player;
     public float speed;
-    private int X;
-    private int Y;
     private float diff;
 
     // Start is called before the first frame update
@@ -21,10 +19,8 @@ public class Projectile : MonoBehaviour
 
         if (diff < -3)
         {
-            X = Random.Range(10, 20);
-            target.x -= X;
-            Y = Random.Range(2, 5);
-            target.y -= Y;
+            target.x -= Random.Range(10, 20);
+            target.y -= Random.Range(2, 5);
         }
     }
 

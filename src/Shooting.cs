@@ -42,8 +42,7 @@ public class Shooting : MonoBehaviour
                 break;
         }
 
-        Vector3 mousePosition = Input.mousePosition;
-        mousePosition = Camera.main.ScreenToWorldPoint(mousePosition);
+        Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         // Z is dropped so the aim stays in the 2D plane.
         Vector3 direction = new Vector2(mousePosition.x - transform.position.x, mousePosition.y - transform.position.y);
